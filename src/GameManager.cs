@@ -142,6 +142,11 @@ public class GameManager : MonoBehaviour
     //Level 8 Master Sword - Wait for Player To bring that sword
     public void GateCollider(bool CollideWithSword)
     {
+        Level8IsEnded = CollideWithSword;
+        if (CollideWithSword)
+        {
+            LevelManager.ShowExitPoint();
+        }
     }
 
     int ItemsCollected;

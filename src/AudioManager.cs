@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AudioManager : MonoBehaviour
+{
+    public AudioSource Alarm;
+
+    public void AlarmMusic()
+    {
+        Alarm.Play();
+    }
+}
