@@ -13,8 +13,8 @@ public class FPSDisplay : MonoBehaviour
         // Exponential moving average with weight 0.1 smooths the reading; at a steady 60 fps
         // deltaTime settles near 0.0167.
         deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
-        fps = (1.0f / deltaTime);
-        DisplayText.GetComponent<Text>().text = "Current FPS is : " + fps;
+        fps = 1.0f / deltaTime;
+        DisplayText.text = "Current FPS is : " + fps;
     }
 	
 	

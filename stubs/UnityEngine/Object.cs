@@ -37,7 +37,6 @@ namespace UnityEngine
             scene.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public static GameObject Find(string name)
