@@ -82,7 +82,7 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
 
         InstructionText.transform.parent.GetComponent<Image>().enabled = true;
-        InstructionText.text = instruction.ToString();
+        InstructionText.text = instruction;
     }
 
     public void DetectedByEnemy()
@@ -168,9 +168,9 @@ public class GameManager : MonoBehaviour
 
         // Counts per tag persist across levels and sessions in PlayerPrefs, starting from 0 when
         // the key is absent.
-        PlayerPrefs.SetInt(CollectedItem.tag.ToString(), PlayerPrefs.GetInt(CollectedItem.tag.ToString()) + 1);
+        PlayerPrefs.SetInt(CollectedItem.tag, PlayerPrefs.GetInt(CollectedItem.tag) + 1);
 
-        Debug.Log(CollectedItem.tag.ToString() + " Collected" + PlayerPrefs.GetInt(CollectedItem.tag.ToString()));
+        Debug.Log(CollectedItem.tag + " Collected" + PlayerPrefs.GetInt(CollectedItem.tag));
 
         if (level == 1 && ItemsCollected >= 1)
         {

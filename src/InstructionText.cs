@@ -83,7 +83,7 @@ public class InstructionText : MonoBehaviour
 
     IEnumerator TypeText () 
 	{
-		foreach (char letter in message.ToCharArray()) 
+		foreach (char letter in message) 
 		{
 			textComp.text += letter;
 			// The typing sound restarts on every letter.
