@@ -37,8 +37,7 @@ public class LevelSelection : MonoBehaviour
     public void touch(int level)
     {
         LevelNumber=level;
-        int i=PlayerPrefs.GetInt("UnlockLevel"+LevelNumber.ToString());
-        if(i==1)
+        if(PlayerPrefs.GetInt("UnlockLevel"+LevelNumber)==1)
         {
             playButton.SetActive(true);
             txt.SetActive(false);
