@@ -8,7 +8,7 @@ public class InstructionText : MonoBehaviour
     public AudioSource typeSound;
     string message;
     Text textComp;
-    int currentInstrucion;
+    int currentInstruction;
     public string[] currentLevelInstructions;
 
     bool StartCalled;
@@ -21,13 +21,13 @@ public class InstructionText : MonoBehaviour
         if(StartCalled)
         {
             // Stops at the last instruction, so re-enabling after that leaves the text unchanged.
-            if(currentInstrucion < currentLevelTotalInstruction() - 1)
+            if(currentInstruction < currentLevelTotalInstruction() - 1)
             {
-                currentInstrucion = currentInstrucion + 1;
+                currentInstruction = currentInstruction + 1;
 
                 // Text is set, copied into message, then cleared so TypeText can retype it letter
                 // by letter.
-                this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstrucion];
+                this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstruction];
 
                 typeSound = GetComponent<AudioSource>();
                 textComp = GetComponent<Text>();
@@ -54,9 +54,9 @@ public class InstructionText : MonoBehaviour
 
         // Index 0 is shown first; levels outside 1 to 8 get the single no-more-levels message.
         currentLevelInstructions = Instruction(SceneManager.GetActiveScene().buildIndex);
-        currentInstrucion = 0;
+        currentInstruction = 0;
 
-        this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstrucion];
+        this.gameObject.GetComponent<Text>().text = currentLevelInstructions[currentInstruction];
 
         typeSound = GetComponent<AudioSource>();
 		textComp = GetComponent<Text>();
